@@ -20,6 +20,25 @@ namespace TortaVik
 	public class EPRegistry: IPerformer, Iepid, IProperties, ISerializable, IUIResource
 	{
 		/// <summary>
+		/// Sets the type name, description, methods, events, text bundles and default image before
+		/// the first instance is made.
+		/// </summary>
+		static EPRegistry()
+		{
+			TYPENAME = "Registry";
+			sDesc = "Exposes the registry as objects. Use this to read or write registry keys and values.";
+			eventCount = 1;
+			EventNames = new string[eventCount];
+			EventDescs = new string[eventCount];
+			objMethods = new clsMethod[MethodCount];
+			PROPNames = new string[PropertyCount];
+			PROPDescs = new string[PropertyCount];
+			initMethodEventNames();
+			initPropertyNames();
+			InitUIRes();
+			DefImg = (Image)new System.Resources.ResourceManager(typeof(FRMRES)).GetObject("picReg.Image");
+		}
+		/// <summary>
 		/// Constructs an empty registry object.
 		/// </summary>		
 		public EPRegistry()
