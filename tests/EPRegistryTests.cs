@@ -238,6 +238,16 @@ namespace TortaVik.Tests {
 		}
 
 		[Fact]
+		public void DeletesKeysFoundBySearch() {
+			Search("alphabet", enumSearchType.FullMatch, true);
+			Do("DeleteKey");
+			Assert.False(Exists("alphabet"));
+			Search("alpha", enumSearchType.FullMatch, true);
+			Do("DeleteKeyTree");
+			Assert.False(Exists("alpha"));
+		}
+
+		[Fact]
 		public void SetsReadsAndDeletesValues() {
 			Open("gamma");
 			Do("SetValue", "w", "new");

@@ -391,6 +391,9 @@ namespace TortaVik
 			if (regRoot != null) 
 			{
 				string sKey = clsProperty.ToString(this[9].objProperty.getCoreValue());
+				// A search result such as "\A\B" is made relative to regRoot, as in openKey.
+				while(sKey.Length > 0 && sKey[0] == '\\')
+					sKey = sKey.Substring(1);
 				regRoot.DeleteSubKey(sKey, false);
 				string[] names = regRoot.GetSubKeyNames();
 				subKeys = new ArrayList(names);
@@ -405,6 +408,8 @@ namespace TortaVik
 			if (regRoot != null) 
 			{
 				string sKey = clsProperty.ToString(this[9].objProperty.getCoreValue());
+				while(sKey.Length > 0 && sKey[0] == '\\')
+					sKey = sKey.Substring(1);
 				// This removes the key together with all its descendants; subKeys is then rebuilt
 				// from the root's remaining children.
 				regRoot.DeleteSubKeyTree(sKey);
