@@ -23,9 +23,11 @@ namespace Example {
 			return props.getProperty(Prop(name), null);
 		}
 		static void Run(string method) {
-			for (int i = 0; i < performer.getMethodCount(); i++)
-				if (performer.getMethod(i).MethodName == method)
-					performer.DO(new clsAction(performer.getMethod(i)), performer, args);
+			for (int i = 0; i < performer.getMethodCount(); i++) {
+				clsMethod m = performer.getMethod(i);
+				if (m.MethodName == method)
+					performer.DO(new clsAction(m), performer, args);
+			}
 		}
 
 		static void Main(string[] argv) {

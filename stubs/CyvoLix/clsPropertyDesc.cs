@@ -63,7 +63,7 @@ namespace CyvoLix {
 	/// A method parameter naming an event; its value is a clsEventID.
 	/// </summary>
 	public class clsPropEventDesc : clsPropertyDesc {
-		public bool bWritableEvent = true;
+		public bool bWritableEvent;
 		public clsPropEventDesc(int idx, bool common, object sample) : base(idx, common, sample) {}
 	}
 
