@@ -365,7 +365,7 @@ namespace TortaVik
 			{
 				// After creation, subKeys is rebuilt from the root's children, which discards any
 				// search results. KeyIndex is left unchanged.
-				regRoot.CreateSubKey(s);
+				regRoot.CreateSubKey(s).Close();
 				string[] names = regRoot.GetSubKeyNames();
 				subKeys = new ArrayList(names);
 			}
@@ -377,7 +377,7 @@ namespace TortaVik
 		private void createSubKey(string s)
 		{
 			if (regKey != null) 
-				regKey.CreateSubKey(s);
+				regKey.CreateSubKey(s).Close();
 		}
 		/// <summary>
 		/// Delete the currently selected key.
