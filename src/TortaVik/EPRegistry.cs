@@ -157,7 +157,7 @@ namespace TortaVik
 		/// <summary>
 		/// Get the number of sub keys under the currently selected key.
 		/// </summary>
-		private int subKeyCout
+		private int subKeyCount
 		{
 			get 
 			{
@@ -995,11 +995,11 @@ namespace TortaVik
 			objMethods[0].DefineParameter(1, "Value", "The value to set the property to", new clsPropertyDesc());
 			objMethods[1] = new clsMethod("AssignActions", "Assign actions to an event.", (ushort)IDM_AssignActs, 2);
 			clsEventID evtID = new clsEventID();
-			clsPerformer owndr = new clsPerformer();
-			owndr.ControlID = 0;
-			owndr.PageID = 0;
+			clsPerformer evtOwner = new clsPerformer();
+			evtOwner.ControlID = 0;
+			evtOwner.PageID = 0;
 			evtID.EventID = IDE_SearchEnd;
-			evtID.EventOwner = owndr;
+			evtID.EventOwner = evtOwner;
 			clsPropEventDesc ppdesc = new clsPropEventDesc(0, false, evtID);
 			ppdesc.bWritableEvent = false;
 			objMethods[1].DefineParameter(0, "Event", "The event to assign the actions to.", ppdesc);
@@ -1071,9 +1071,9 @@ namespace TortaVik
 					case IDM_SetProp:
 					{
 						clsPropPerformerProp ppp = objAction.methodParams[0] as clsPropPerformerProp;
-						clsPerformerProp owner = objAction.methodParams[0].getValue() as clsPerformerProp;
-						if (owner != null && ppp != null)
-							((IProperties)(this)).setProperty(owner.PropertyID, owner.AdditionalID, objAction.methodParams[1].getCoreValue(owner.AdditionalID));
+						clsPerformerProp perfProp = objAction.methodParams[0].getValue() as clsPerformerProp;
+						if (perfProp != null && ppp != null)
+							((IProperties)(this)).setProperty(perfProp.PropertyID, perfProp.AdditionalID, objAction.methodParams[1].getCoreValue(perfProp.AdditionalID));
 						break;
 					}
 					case IDM_AssignActs:
@@ -1132,7 +1132,7 @@ namespace TortaVik
 						n = clsProperty.ToInt(propDescs[8].objProperty.getCoreValue());
 						if (n < 0)
 							n = 0;
-						else if (n < subKeyCout -1)
+						else if (n < subKeyCount -1)
 							n ++;
 						propDescs[8].objProperty.setProperty(n);
 						// The key is reopened after the index change so that CurrentKey and the
@@ -1146,8 +1146,8 @@ namespace TortaVik
 						n = clsProperty.ToInt(propDescs[8].objProperty.getCoreValue());
 						// PrevKey jumps to the last entry when the index is out of range. With no
 						// results it becomes -1.
-						if (n < 0 || n >= subKeyCout)
-							n = subKeyCout -1;
+						if (n < 0 || n >= subKeyCount)
+							n = subKeyCount -1;
 						else if (n > 0)
 							n --;
 						propDescs[8].objProperty.setProperty(n);
@@ -1166,7 +1166,7 @@ namespace TortaVik
 					{
 						// With an empty result list this sets KeyIndex to -1, which leaves
 						// CurrentKey to its manual value.
-						propDescs[8].objProperty.setProperty(subKeyCout - 1);
+						propDescs[8].objProperty.setProperty(subKeyCount - 1);
 						closeKey();
 						openKey();
 						break;
@@ -1536,12 +1536,12 @@ namespace TortaVik
 						// Derived properties such as KeyCount, CurrentKey, ValueCount, ValueName
 						// and Value are recomputed on every read through this indexer. Reading
 						// them directly from propDescs can give stale values.
-						case ID_KeyCount:				objPropDesc.objProperty.setProperty(subKeyCout);	break;
+						case ID_KeyCount:				objPropDesc.objProperty.setProperty(subKeyCount);	break;
 						case ID_CurrentKey:				n = clsProperty.ToInt(propDescs[8].objProperty.getCoreValue());
 														// CurrentKey is only overwritten when KeyIndex
 														// points inside the results; otherwise the stored
 														// value is kept.
-														if (n >= 0 && n < subKeyCout)
+														if (n >= 0 && n < subKeyCount)
 															objPropDesc.objProperty.setProperty(subKeys[n]);
 														break;
 						case ID_ValueCount:				objPropDesc.objProperty.setProperty(getValueCount());	break;
