@@ -96,7 +96,7 @@ namespace TortaVik
 			cleanup();
 
 			RegistryKey hKey = null;
-			enumRegistry hReg = PropRegistry.ToRegistry(propDescs[1].objProperty.getCoreValue());
+			enumRegistry hReg = PropRegistry.ToRegistry(propDescs[ID_Registry].objProperty.getCoreValue());
 
 			switch (hReg)
 			{
@@ -110,7 +110,7 @@ namespace TortaVik
 				default:break;
 			}
 
-			string sSubKey = clsProperty.ToString(propDescs[2].objProperty.getCoreValue());
+			string sSubKey = clsProperty.ToString(propDescs[ID_RootKey].objProperty.getCoreValue());
 			sSubKey = sSubKey.Trim();
 			// Leading and trailing backslashes and blanks are removed, so " \Software\X\ " becomes
 			// "Software\X". An all-backslash value ends up empty and selects the hive itself.
@@ -123,7 +123,7 @@ namespace TortaVik
 			}
 			if (sSubKey.Length > 0)
 			{
-				bool bReadOnly = clsProperty.ToBool(propDescs[3].objProperty.getCoreValue());
+				bool bReadOnly = clsProperty.ToBool(propDescs[ID_ReadOnly].objProperty.getCoreValue());
 				try
 				{
 					// The key is opened writable unless ReadOnly is set. If that open throws, for
@@ -151,7 +151,7 @@ namespace TortaVik
 				// KeyIndex is reset to the first of them.
 				string[] names = regRoot.GetSubKeyNames();
 				subKeys = new ArrayList(names);
-				propDescs[8].objProperty.setProperty(0);
+				propDescs[ID_KeyIndex].objProperty.setProperty(0);
 			}
 		}
 		/// <summary>
@@ -174,10 +174,10 @@ namespace TortaVik
 		{
 			if (regRoot != null)
 			{
-				// Reading through the indexer rather than propDescs[9] makes CurrentKey refresh
+				// Reading through the indexer rather than propDescs[ID_CurrentKey] makes CurrentKey refresh
 				// from KeyIndex and subKeys first. A manually typed CurrentKey is only used while
 				// KeyIndex is out of range.
-				string sKey = clsProperty.ToString(this[9].objProperty.getCoreValue());
+				string sKey = clsProperty.ToString(this[ID_CurrentKey].objProperty.getCoreValue());
 				sKey = sKey.Trim();
 				// Search results are stored as "\A\B", so leading backslashes are stripped to make
 				// the path relative to regRoot. For example, "\Software\Foo\" becomes
@@ -190,7 +190,7 @@ namespace TortaVik
 				}
 				if (sKey.Length > 0)
 				{
-					bool bReadOnly = clsProperty.ToBool(propDescs[3].objProperty.getCoreValue());
+					bool bReadOnly = clsProperty.ToBool(propDescs[ID_ReadOnly].objProperty.getCoreValue());
 					try
 					{
 						// The same writable-then-read-only fallback as for the root key. A null
@@ -219,7 +219,7 @@ namespace TortaVik
 					// valueNames is the list that ValueIndex, ValueName and ValueCount refer to.
 					// ValueIndex is reset to its first entry.
 					valueNames = regKey.GetValueNames();
-					propDescs[13].objProperty.setProperty(0);
+					propDescs[ID_ValueIndex].objProperty.setProperty(0);
 				} 
 			}
 		}
@@ -243,7 +243,7 @@ namespace TortaVik
 			{
 				// Going through the indexer refreshes ValueName from ValueIndex before the value
 				// is read. An empty name reads the key's default value.
-				string sName = clsProperty.ToString(this[14].objProperty.getCoreValue());
+				string sName = clsProperty.ToString(this[ID_ValueName].objProperty.getCoreValue());
 				return regKey.GetValue(sName);
 			}
 			else 
@@ -273,20 +273,20 @@ namespace TortaVik
 			// The cancel flag and the Canceled property are cleared at the start of each search,
 			// so a previous Cancel does not abort this one.
 			bCancel = false;
-			propDescs[16].objProperty.setProperty(false);
+			propDescs[ID_Canceled].objProperty.setProperty(false);
 			// The current key is closed because subKeys is about to be replaced. Otherwise regKey
 			// would belong to an entry that no longer exists in the results.
 			closeKey();
 			if (regRoot != null)
 			{
-				sSearch = clsProperty.ToString(propDescs[4].objProperty.getCoreValue());
+				sSearch = clsProperty.ToString(propDescs[ID_SearchKey].objProperty.getCoreValue());
 				if (sSearch.Length > 0)
 				{
 					// The search string is upper-cased once, so the partial match can compare it
 					// against upper-cased key names.
 					sSearch = sSearch.ToUpper();
-					searchType = PropSearchType.ToSearchType(propDescs[6].objProperty.getCoreValue());
-					bIncludeSubKeys = clsProperty.ToBool(propDescs[5].objProperty.getCoreValue());
+					searchType = PropSearchType.ToSearchType(propDescs[ID_SearchType].objProperty.getCoreValue());
+					bIncludeSubKeys = clsProperty.ToBool(propDescs[ID_IncludeSub].objProperty.getCoreValue());
 
 					// The search results replace the plain child list. Each entry is a path
 					// relative to the root that begins with a backslash, such as "\Software\Foo".
@@ -309,7 +309,7 @@ namespace TortaVik
 			// requested.
 			if (bCancel) 
 			{
-				propDescs[16].objProperty.setProperty(true);
+				propDescs[ID_Canceled].objProperty.setProperty(true);
 				return;
 			}
 			string[] names = key.GetSubKeyNames();
@@ -333,7 +333,7 @@ namespace TortaVik
 					Application.DoEvents();
 					if (bCancel) 
 					{
-						propDescs[16].objProperty.setProperty(true);
+						propDescs[ID_Canceled].objProperty.setProperty(true);
 						break;
 					}
 					// Recursion depth equals the depth of the key tree below the root.
@@ -390,7 +390,7 @@ namespace TortaVik
 			closeKey();
 			if (regRoot != null) 
 			{
-				string sKey = clsProperty.ToString(this[9].objProperty.getCoreValue());
+				string sKey = clsProperty.ToString(this[ID_CurrentKey].objProperty.getCoreValue());
 				// A search result such as "\A\B" is made relative to regRoot, as in openKey.
 				while(sKey.Length > 0 && sKey[0] == '\\')
 					sKey = sKey.Substring(1);
@@ -407,7 +407,7 @@ namespace TortaVik
 			closeKey();
 			if (regRoot != null) 
 			{
-				string sKey = clsProperty.ToString(this[9].objProperty.getCoreValue());
+				string sKey = clsProperty.ToString(this[ID_CurrentKey].objProperty.getCoreValue());
 				while(sKey.Length > 0 && sKey[0] == '\\')
 					sKey = sKey.Substring(1);
 				// This removes the key together with all its descendants; subKeys is then rebuilt
@@ -434,7 +434,7 @@ namespace TortaVik
 					for(int i=0; i<n; ++i)
 					{
 						closeKey();
-						propDescs[8].objProperty.setProperty(i);
+						propDescs[ID_KeyIndex].objProperty.setProperty(i);
 						openKey();
 						// Yields the rest of the time slice between iterations.
 						Thread.Sleep(0);
@@ -459,7 +459,7 @@ namespace TortaVik
 					{
 						// Only ValueIndex moves. The value list is the one captured when the key
 						// was opened or last searched.
-						propDescs[13].objProperty.setProperty(i);
+						propDescs[ID_ValueIndex].objProperty.setProperty(i);
 						Thread.Sleep(0);
 						clsTask.OnExecuteTask(task, sender, e, e.EventID, null);
 					}
@@ -506,9 +506,9 @@ namespace TortaVik
 		{
 			if (regKey != null)
 			{
-				enumSearchType st = PropSearchType.ToSearchType(propDescs[6].objProperty.getCoreValue());
-				enumValueSearchType vt = PropValueSearchType.ToValueSearchType(propDescs[11].objProperty.getCoreValue());
-				string sSearch = clsProperty.ToString(propDescs[10].objProperty.getCoreValue());
+				enumSearchType st = PropSearchType.ToSearchType(propDescs[ID_SearchType].objProperty.getCoreValue());
+				enumValueSearchType vt = PropValueSearchType.ToValueSearchType(propDescs[ID_SearchValueType].objProperty.getCoreValue());
+				string sSearch = clsProperty.ToString(propDescs[ID_SearchValue].objProperty.getCoreValue());
 				if (sSearch.Length > 0)
 				{
 					ArrayList results = new ArrayList();
@@ -624,12 +624,12 @@ namespace TortaVik
 		/// <summary>
 		/// Event index for event SearchEnd.
 		/// </summary>
-		private clsEPEvent eSearchEnd = new clsEPEvent(100);
+		private clsEPEvent eSearchEnd = new clsEPEvent(IDE_SearchEnd);
 		/// <summary>
 		/// An array which stores clsPropertyDesc instance.
 		/// To see how property descriptions are defined go to period section InitPropertyTypes.
 		/// </summary>
-		private clsPropertyDesc[] propDescs = new clsPropertyDesc[17];
+		private clsPropertyDesc[] propDescs = new clsPropertyDesc[PropertyCount];
 
 		/// <summary>
 		/// Indicates whether the performer has been changed since last save.
@@ -935,13 +935,13 @@ namespace TortaVik
 		{
 			get
 			{
-				object a = propDescs[0].objProperty.getCoreValue();
+				object a = propDescs[ID_Name].objProperty.getCoreValue();
 				if(a == null) return "";
 				else return a.ToString();
 			}
 			set
 			{
-				propDescs[0].objProperty.setProperty(value);
+				propDescs[ID_Name].objProperty.setProperty(value);
 				((IProperties)(this)).Changed = true;
 			}
 		}
@@ -1129,12 +1129,12 @@ namespace TortaVik
 					{
 						// NextKey stops at the last entry. With 3 results, index 2 stays 2, and a
 						// negative index goes to 0.
-						n = clsProperty.ToInt(propDescs[8].objProperty.getCoreValue());
+						n = clsProperty.ToInt(propDescs[ID_KeyIndex].objProperty.getCoreValue());
 						if (n < 0)
 							n = 0;
 						else if (n < subKeyCount -1)
 							n ++;
-						propDescs[8].objProperty.setProperty(n);
+						propDescs[ID_KeyIndex].objProperty.setProperty(n);
 						// The key is reopened after the index change so that CurrentKey and the
 						// value list follow the new index.
 						closeKey();
@@ -1143,21 +1143,21 @@ namespace TortaVik
 					}
 					case IDM_PrevKey:
 					{
-						n = clsProperty.ToInt(propDescs[8].objProperty.getCoreValue());
+						n = clsProperty.ToInt(propDescs[ID_KeyIndex].objProperty.getCoreValue());
 						// PrevKey jumps to the last entry when the index is out of range. With no
 						// results it becomes -1.
 						if (n < 0 || n >= subKeyCount)
 							n = subKeyCount -1;
 						else if (n > 0)
 							n --;
-						propDescs[8].objProperty.setProperty(n);
+						propDescs[ID_KeyIndex].objProperty.setProperty(n);
 						closeKey();
 						openKey();
 						break;
 					}
 					case IDM_FirstKey:
 					{
-						propDescs[8].objProperty.setProperty(0);
+						propDescs[ID_KeyIndex].objProperty.setProperty(0);
 						closeKey();
 						openKey();
 						break;
@@ -1166,7 +1166,7 @@ namespace TortaVik
 					{
 						// With an empty result list this sets KeyIndex to -1, which leaves
 						// CurrentKey to its manual value.
-						propDescs[8].objProperty.setProperty(subKeyCount - 1);
+						propDescs[ID_KeyIndex].objProperty.setProperty(subKeyCount - 1);
 						closeKey();
 						openKey();
 						break;
@@ -1195,34 +1195,34 @@ namespace TortaVik
 					}
 					case IDM_NextValue:
 					{
-						n = clsProperty.ToInt(propDescs[13].objProperty.getCoreValue());
+						n = clsProperty.ToInt(propDescs[ID_ValueIndex].objProperty.getCoreValue());
 						if (n< 0)
 							n = 0;
 						else if (n < getValueCount() -1)
 							n ++;
 						// Value navigation only changes ValueIndex; ValueName and Value are
 						// resolved lazily through the indexer.
-						propDescs[13].objProperty.setProperty((int)n);
+						propDescs[ID_ValueIndex].objProperty.setProperty((int)n);
 						break;
 					}
 					case IDM_PrevValue:
 					{
-						n = clsProperty.ToInt(propDescs[13].objProperty.getCoreValue());
+						n = clsProperty.ToInt(propDescs[ID_ValueIndex].objProperty.getCoreValue());
 						if (n < 0 || n >= getValueCount())
 							n = getValueCount() -1;
 						else if (n > 0)
 							n --;
-						propDescs[13].objProperty.setProperty((int)n);
+						propDescs[ID_ValueIndex].objProperty.setProperty((int)n);
 						break;
 					}
 					case IDM_FirstValue:
 					{
-						propDescs[13].objProperty.setProperty(0);
+						propDescs[ID_ValueIndex].objProperty.setProperty(0);
 						break;
 					}
 					case IDM_LastValue:
 					{
-						propDescs[13].objProperty.setProperty((int)(getValueCount()-1));
+						propDescs[ID_ValueIndex].objProperty.setProperty((int)(getValueCount()-1));
 						break;
 					}
 					case IDM_BatchExeVal:
@@ -1269,7 +1269,7 @@ namespace TortaVik
 		public void setDefault()
 		{
 			string sName = ((Iepid)(this)).InstanceName;
-			propDescs[0].objProperty.setProperty(sName);
+			propDescs[ID_Name].objProperty.setProperty(sName);
 			// The instance is marked loaded without opening any key; keys are opened on the next
 			// change to Registry, RootKey or ReadOnly.
 			bLoaded = true;
@@ -1489,33 +1489,33 @@ namespace TortaVik
 		/// </summary>
 		private void initPropertyTypes()
 		{
-			propDescs[0] = new clsPropertyDesc(0, false, "");
-			propDescs[0].bRuntimeReadOnly = true;
-			propDescs[0].nAttributes = 1;
-			propDescs[1] = new PropRegistryDesc(1, false, enumRegistry.HKEY_CLASSES_ROOT);
-			propDescs[2] = new clsPropertyDesc(2, false, "");
-			propDescs[3] = new clsPropBoolDesc(3, false, false);
-			propDescs[4] = new clsPropertyDesc(4, false, "");
-			propDescs[5] = new clsPropBoolDesc(5, false, true);
-			propDescs[6] = new PropSearchTypeDesc(6, false, enumSearchType.FullMatch);
-			propDescs[7] = new clsPropertyDesc(7, false, 0);
-			propDescs[7].bReadOnly = true;
-			propDescs[7].bRuntimeReadOnly = true;
-			propDescs[8] = new clsPropertyDesc(8, false, -1);
-			propDescs[9] = new clsPropertyDesc(9, false, "");
-			propDescs[10] = new clsPropertyDesc(10, false, "");
-			propDescs[11] = new PropValueSearchTypeDesc(11, false, enumValueSearchType.Name);
-			propDescs[12] = new clsPropertyDesc(12, false, 0);
-			propDescs[12].bReadOnly = true;
-			propDescs[12].bRuntimeReadOnly = true;
-			propDescs[13] = new clsPropertyDesc(13, false, -1);
-			propDescs[14] = new clsPropertyDesc(14, false, "");
-			propDescs[15] = new clsPropertyDesc(15, false, null);
-			propDescs[15].bReadOnly = true;
-			propDescs[15].bRuntimeReadOnly = true;
-			propDescs[16] = new clsPropBoolDesc(16, false, false);
-			propDescs[16].bReadOnly = true;
-			propDescs[16].bRuntimeReadOnly = true;
+			propDescs[ID_Name] = new clsPropertyDesc(ID_Name, false, "");
+			propDescs[ID_Name].bRuntimeReadOnly = true;
+			propDescs[ID_Name].nAttributes = 1;
+			propDescs[ID_Registry] = new PropRegistryDesc(ID_Registry, false, enumRegistry.HKEY_CLASSES_ROOT);
+			propDescs[ID_RootKey] = new clsPropertyDesc(ID_RootKey, false, "");
+			propDescs[ID_ReadOnly] = new clsPropBoolDesc(ID_ReadOnly, false, false);
+			propDescs[ID_SearchKey] = new clsPropertyDesc(ID_SearchKey, false, "");
+			propDescs[ID_IncludeSub] = new clsPropBoolDesc(ID_IncludeSub, false, true);
+			propDescs[ID_SearchType] = new PropSearchTypeDesc(ID_SearchType, false, enumSearchType.FullMatch);
+			propDescs[ID_KeyCount] = new clsPropertyDesc(ID_KeyCount, false, 0);
+			propDescs[ID_KeyCount].bReadOnly = true;
+			propDescs[ID_KeyCount].bRuntimeReadOnly = true;
+			propDescs[ID_KeyIndex] = new clsPropertyDesc(ID_KeyIndex, false, -1);
+			propDescs[ID_CurrentKey] = new clsPropertyDesc(ID_CurrentKey, false, "");
+			propDescs[ID_SearchValue] = new clsPropertyDesc(ID_SearchValue, false, "");
+			propDescs[ID_SearchValueType] = new PropValueSearchTypeDesc(ID_SearchValueType, false, enumValueSearchType.Name);
+			propDescs[ID_ValueCount] = new clsPropertyDesc(ID_ValueCount, false, 0);
+			propDescs[ID_ValueCount].bReadOnly = true;
+			propDescs[ID_ValueCount].bRuntimeReadOnly = true;
+			propDescs[ID_ValueIndex] = new clsPropertyDesc(ID_ValueIndex, false, -1);
+			propDescs[ID_ValueName] = new clsPropertyDesc(ID_ValueName, false, "");
+			propDescs[ID_Value] = new clsPropertyDesc(ID_Value, false, null);
+			propDescs[ID_Value].bReadOnly = true;
+			propDescs[ID_Value].bRuntimeReadOnly = true;
+			propDescs[ID_Canceled] = new clsPropBoolDesc(ID_Canceled, false, false);
+			propDescs[ID_Canceled].bReadOnly = true;
+			propDescs[ID_Canceled].bRuntimeReadOnly = true;
 			clsProperty.AssignOwner(this);				
 		}
 		/// <summary>
@@ -1537,7 +1537,7 @@ namespace TortaVik
 						// and Value are recomputed on every read through this indexer. Reading
 						// them directly from propDescs can give stale values.
 						case ID_KeyCount:				objPropDesc.objProperty.setProperty(subKeyCount);	break;
-						case ID_CurrentKey:				n = clsProperty.ToInt(propDescs[8].objProperty.getCoreValue());
+						case ID_CurrentKey:				n = clsProperty.ToInt(propDescs[ID_KeyIndex].objProperty.getCoreValue());
 														// CurrentKey is only overwritten when KeyIndex
 														// points inside the results; otherwise the stored
 														// value is kept.
@@ -1545,7 +1545,7 @@ namespace TortaVik
 															objPropDesc.objProperty.setProperty(subKeys[n]);
 														break;
 						case ID_ValueCount:				objPropDesc.objProperty.setProperty(getValueCount());	break;
-						case ID_ValueName:				n = clsProperty.ToInt(propDescs[13].objProperty.getCoreValue());
+						case ID_ValueName:				n = clsProperty.ToInt(propDescs[ID_ValueIndex].objProperty.getCoreValue());
 														// The same rule applies to ValueName: a ValueIndex
 														// outside the value list keeps the manually set
 														// name.
