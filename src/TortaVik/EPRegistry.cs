@@ -892,7 +892,7 @@ namespace TortaVik
 		/// </summary>
 		public string StaticCategory
 		{
-			get {return clsAppGlobals.objUIText.GetText(ep.objCtrlTypes, (ushort)8);}
+			get {return clsAppGlobals.objUIText.GetText(ep.objCtrlTypes, 8);}
 		}
 		/// <summary>
 		/// Performer type string.
@@ -942,7 +942,7 @@ namespace TortaVik
 			set
 			{
 				propDescs[ID_Name].objProperty.setProperty(value);
-				((IProperties)(this)).Changed = true;
+				Changed = true;
 			}
 		}
 		/// <summary>
@@ -987,13 +987,13 @@ namespace TortaVik
 			EventNames[0] = "SearchFinish";
 			EventDescs[0] = "Occurs when the the Search action finishes.";
 
-			objMethods[0] = new clsMethodSetProp("Set property", "Change the property of this object", (ushort)IDM_SetProp, 2);
+			objMethods[0] = new clsMethodSetProp("Set property", "Change the property of this object", IDM_SetProp, 2);
 			clsPropPerformerPropDesc ppd = new clsPropPerformerPropDesc();
 			ppd.bRestrictToOwner = true;
 			ppd.nAttributes = 2;
 			objMethods[0].DefineParameter(0, "Property", "The property to change", ppd);
 			objMethods[0].DefineParameter(1, "Value", "The value to set the property to", new clsPropertyDesc());
-			objMethods[1] = new clsMethod("AssignActions", "Assign actions to an event.", (ushort)IDM_AssignActs, 2);
+			objMethods[1] = new clsMethod("AssignActions", "Assign actions to an event.", IDM_AssignActs, 2);
 			clsEventID evtID = new clsEventID();
 			clsPerformer evtOwner = new clsPerformer();
 			evtOwner.ControlID = 0;
@@ -1004,31 +1004,31 @@ namespace TortaVik
 			ppdesc.bWritableEvent = false;
 			objMethods[1].DefineParameter(0, "Event", "The event to assign the actions to.", ppdesc);
 			objMethods[1].DefineParameter(1, "Actions", "The action(s) to be assigned to the event.", new clsPropActionsDesc(1, false, null));
-			objMethods[2] = new clsMethod("Search", "Start searching the registry. The search results are determined by the following properties: Registry, RootKey, IncludeSubKeys, SearchKey, and SearchType. KeyCount property indicates how many keys found.", (ushort)IDM_SearchKey, 0);
-			objMethods[3] = new clsMethod("Cancel", "Cancel the search.", (ushort)IDM_Cancel, 0);
-			objMethods[4] = new clsMethod("CreateNewKey", "Create a new key under the root key.", (ushort)IDM_CreateKey, 1);
+			objMethods[2] = new clsMethod("Search", "Start searching the registry. The search results are determined by the following properties: Registry, RootKey, IncludeSubKeys, SearchKey, and SearchType. KeyCount property indicates how many keys found.", IDM_SearchKey, 0);
+			objMethods[3] = new clsMethod("Cancel", "Cancel the search.", IDM_Cancel, 0);
+			objMethods[4] = new clsMethod("CreateNewKey", "Create a new key under the root key.", IDM_CreateKey, 1);
 			objMethods[4].DefineParameter(0, "KeyName", "Key name for the new key", new clsPropertyDesc(0, false, ""));
-			objMethods[5] = new clsMethod("CreateNewSubKey", "Create a new key under the current key.", (ushort)IDM_CreateSubKey, 1);
+			objMethods[5] = new clsMethod("CreateNewSubKey", "Create a new key under the current key.", IDM_CreateSubKey, 1);
 			objMethods[5].DefineParameter(0, "KeyName", "New key name for the new key", new clsPropertyDesc(0, false, ""));
-			objMethods[6] = new clsMethod("DeleteKey", "Delete the current key.", (ushort)IDM_DeleteKey, 0);
-			objMethods[7] = new clsMethod("DeleteKeyTree", "Delete the current key and any child subkeys recursively.", (ushort)IDM_DeleteKeyT, 0);
-			objMethods[8] = new clsMethod("NextKey", "Make the next key in the search result to be the current key. The KeyIndex property is increased by 1.", (ushort)IDM_NextKey, 0);
-			objMethods[9] = new clsMethod("PrevKey", "Make the previous key in the search result to be the current key. The KeyIndex property is decreased by 1.", (ushort)IDM_PrevKey, 0);
-			objMethods[10] = new clsMethod("FirstKey", "Make the first key in the search result to be the current key. The KeyIndex property is set to 0.", (ushort)IDM_FirstKey, 0);
-			objMethods[11] = new clsMethod("LastKey", "Make the last key in the search result to be the current key. The KeyIndex property is set to KeyCount-1.", (ushort)IDM_LastKey, 0);
-			objMethods[12] = new clsMethod("BatchExecuteOnKeys", "Execute actions on all keys in the search result. It goes from the first key to the last key, select each key to be the current key and executes the actions.", (ushort)IDM_BatchExeKey, 1);
+			objMethods[6] = new clsMethod("DeleteKey", "Delete the current key.", IDM_DeleteKey, 0);
+			objMethods[7] = new clsMethod("DeleteKeyTree", "Delete the current key and any child subkeys recursively.", IDM_DeleteKeyT, 0);
+			objMethods[8] = new clsMethod("NextKey", "Make the next key in the search result to be the current key. The KeyIndex property is increased by 1.", IDM_NextKey, 0);
+			objMethods[9] = new clsMethod("PrevKey", "Make the previous key in the search result to be the current key. The KeyIndex property is decreased by 1.", IDM_PrevKey, 0);
+			objMethods[10] = new clsMethod("FirstKey", "Make the first key in the search result to be the current key. The KeyIndex property is set to 0.", IDM_FirstKey, 0);
+			objMethods[11] = new clsMethod("LastKey", "Make the last key in the search result to be the current key. The KeyIndex property is set to KeyCount-1.", IDM_LastKey, 0);
+			objMethods[12] = new clsMethod("BatchExecuteOnKeys", "Execute actions on all keys in the search result. It goes from the first key to the last key, select each key to be the current key and executes the actions.", IDM_BatchExeKey, 1);
 			objMethods[12].DefineParameter(0, "Actions", "The actions to be executed for every key.", new clsPropActionsDesc());
-			objMethods[13] = new clsMethod("SetValue", "Set value under the current key.", (ushort)IDM_SetValue, 2);
+			objMethods[13] = new clsMethod("SetValue", "Set value under the current key.", IDM_SetValue, 2);
 			objMethods[13].DefineParameter(0, "ValueName", "Value name under the current key", new clsPropertyDesc(0, false, ""));
 			objMethods[13].DefineParameter(1, "Value", "Value under the current key", new clsPropertyDesc(0, false, ""));
-			objMethods[14] = new clsMethod("DeleteValue", "Delete a value under the current key.", (ushort)IDM_DelValue, 1);
+			objMethods[14] = new clsMethod("DeleteValue", "Delete a value under the current key.", IDM_DelValue, 1);
 			objMethods[14].DefineParameter(0, "ValueName", "Name for the value to be deleted under the current key", new clsPropertyDesc(0, false, ""));
-			objMethods[15] = new clsMethod("SearchValue", "Start searching the values under the current key.", (ushort)IDM_SearchValue, 0);
-			objMethods[16] = new clsMethod("NextValue", "Make the next value under the current key to be the current value. The ValueIndex property is increased by 1.", (ushort)IDM_NextValue, 0);
-			objMethods[17] = new clsMethod("PreviousValue", "Make the previous value under the current key to be the current value. The ValueIndex property is decreased by 1.", (ushort)IDM_PrevValue, 0);
-			objMethods[18] = new clsMethod("FirstValue", "Make the first value under the current key to be the current value. The ValueIndex property is set to 0.", (ushort)IDM_FirstValue, 0);
-			objMethods[19] = new clsMethod("LastValue", "Make the last value under the current key to be the current value. The ValueIndex property is set to ValueCount-1.", (ushort)IDM_LastValue, 0);
-			objMethods[20] = new clsMethod("BatchExecuteOnValues", "Execute actions on all values under the current key. It goes from the first value to the last value, select each value to be the current value and executes the actions.", (ushort)IDM_BatchExeVal, 1);
+			objMethods[15] = new clsMethod("SearchValue", "Start searching the values under the current key.", IDM_SearchValue, 0);
+			objMethods[16] = new clsMethod("NextValue", "Make the next value under the current key to be the current value. The ValueIndex property is increased by 1.", IDM_NextValue, 0);
+			objMethods[17] = new clsMethod("PreviousValue", "Make the previous value under the current key to be the current value. The ValueIndex property is decreased by 1.", IDM_PrevValue, 0);
+			objMethods[18] = new clsMethod("FirstValue", "Make the first value under the current key to be the current value. The ValueIndex property is set to 0.", IDM_FirstValue, 0);
+			objMethods[19] = new clsMethod("LastValue", "Make the last value under the current key to be the current value. The ValueIndex property is set to ValueCount-1.", IDM_LastValue, 0);
+			objMethods[20] = new clsMethod("BatchExecuteOnValues", "Execute actions on all values under the current key. It goes from the first value to the last value, select each value to be the current value and executes the actions.", IDM_BatchExeVal, 1);
 			objMethods[20].DefineParameter(0, "Actions", "The actions to be executed for every value.", new clsPropActionsDesc());
 		}
 		/// <summary>
@@ -1073,7 +1073,7 @@ namespace TortaVik
 						clsPropPerformerProp ppp = objAction.methodParams[0] as clsPropPerformerProp;
 						clsPerformerProp perfProp = objAction.methodParams[0].getValue() as clsPerformerProp;
 						if (perfProp != null && ppp != null)
-							((IProperties)(this)).setProperty(perfProp.PropertyID, perfProp.AdditionalID, objAction.methodParams[1].getCoreValue(perfProp.AdditionalID));
+							setProperty(perfProp.PropertyID, perfProp.AdditionalID, objAction.methodParams[1].getCoreValue(perfProp.AdditionalID));
 						break;
 					}
 					case IDM_AssignActs:
@@ -1084,7 +1084,7 @@ namespace TortaVik
 							clsPerformerActions pActs = objAction.methodParams[1].getCoreValue() as clsPerformerActions;
 							if (pActs != null)
 							{
-								IEvent ev = ((IPerformer)(this)).getEventByID(ci.EventID);
+								IEvent ev = getEventByID(ci.EventID);
 								if (ev != null && clsAppGlobals.OnLoadEventHandler != null)
 								{
 									// The event's task is replaced, not appended to.
@@ -1202,7 +1202,7 @@ namespace TortaVik
 							n ++;
 						// Value navigation only changes ValueIndex; ValueName and Value are
 						// resolved lazily through the indexer.
-						propDescs[ID_ValueIndex].objProperty.setProperty((int)n);
+						propDescs[ID_ValueIndex].objProperty.setProperty(n);
 						break;
 					}
 					case IDM_PrevValue:
@@ -1212,7 +1212,7 @@ namespace TortaVik
 							n = getValueCount() -1;
 						else if (n > 0)
 							n --;
-						propDescs[ID_ValueIndex].objProperty.setProperty((int)n);
+						propDescs[ID_ValueIndex].objProperty.setProperty(n);
 						break;
 					}
 					case IDM_FirstValue:
@@ -1222,7 +1222,7 @@ namespace TortaVik
 					}
 					case IDM_LastValue:
 					{
-						propDescs[ID_ValueIndex].objProperty.setProperty((int)(getValueCount()-1));
+						propDescs[ID_ValueIndex].objProperty.setProperty(getValueCount()-1);
 						break;
 					}
 					case IDM_BatchExeVal:
@@ -1268,7 +1268,7 @@ namespace TortaVik
 		/// </summary>
 		public void setDefault()
 		{
-			string sName = ((Iepid)(this)).InstanceName;
+			string sName = InstanceName;
 			propDescs[ID_Name].objProperty.setProperty(sName);
 			// The instance is marked loaded without opening any key; keys are opened on the next
 			// change to Registry, RootKey or ReadOnly.
@@ -1285,7 +1285,7 @@ namespace TortaVik
 				// Every property except Name is replayed through OnPropertyChange while bLoaded is
 				// still false. The key-opening branches are therefore skipped here, and the
 				// registry is opened once, below, with all properties in place.
-				for(int i=1; i<PropertyCount; ++i) ((IProperties)(this)).OnPropertyChange(i,null, ref bLoad);
+				for(int i=1; i<PropertyCount; ++i) OnPropertyChange(i,null, ref bLoad);
 
 				// bLoaded must be set before openRootKey/openKey. From here on, changes to
 				// Registry, RootKey, ReadOnly, KeyIndex or CurrentKey reopen handles immediately.
@@ -1690,7 +1690,7 @@ namespace TortaVik
 				if (bHasChanged)
 				{
 					bool b= false;
-					((IProperties)(this)).OnPropertyChange(index, oValue, ref b);
+					OnPropertyChange(index, oValue, ref b);
 				}
 			}
 		}
