@@ -1625,10 +1625,10 @@ namespace TortaVik
 			}
 		}
 		/// <summary>
-		/// Get the language dependent text description of the property at the index given.
+		/// Get the name of the property at the index given.
 		/// </summary>
 		/// <param name="index">the index of the property.</param>
-		/// <returns>The language dependent text description of the property at the given index.</returns>
+		/// <returns>the name of the property at the given index.</returns>
 		public string GetPropertyName(int index)
 		{
 			if ( index >= 0 && index < PROPNames.Length)
@@ -1636,10 +1636,10 @@ namespace TortaVik
 			return "";
 		}
 		/// <summary>
-		/// Get the name of the property at the index given.
+		/// Get the language dependent text description of the property at the index given.
 		/// </summary>
 		/// <param name="index">the index of the property.</param>
-		/// <returns>the name of the property at the given index.</returns>
+		/// <returns>The language dependent text description of the property at the given index.</returns>
 		public string GetPropertyDesc(int index)
 		{
 			if ( index >= 0 && index < PROPDescs.Length)
@@ -1713,7 +1713,7 @@ namespace TortaVik
 			return null;
 		}
 		#endregion
-		#region IDeserializationCallback members
+		#region ISerializable members
 		/// <summary>
 		/// Perform on-object deserialization.
 		/// </summary>

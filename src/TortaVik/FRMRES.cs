@@ -5,8 +5,8 @@ using CyvoLix;
 
 namespace TortaVik {
 	/// <summary>
-	/// Holds only a 16x16 picture box whose image comes from this form's resources; nothing else in
-	/// the shown code reads it.
+	/// Holds only a 16x16 picture box whose image comes from this form's resources; EPRegistry
+	/// reads the same image as its default tool box icon.
 	/// </summary>
 	public class FRMRES : System.Windows.Forms.Form {
 		private System.Windows.Forms.PictureBox picReg;

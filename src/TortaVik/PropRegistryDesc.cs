@@ -56,8 +56,8 @@ namespace TortaVik {
 		public PropRegistryDesc() {}
 		public PropRegistryDesc(int idx,bool common,object sample) :base(idx,common,sample) {}
 		/// <summary>
-		/// A failed cast is swallowed, so a wrong type or a boxed int is simply reported as invalid
-		/// instead of throwing.
+		/// A failed cast is swallowed, so a wrong type is simply reported as invalid instead of
+		/// throwing.
 		/// </summary>
 		public static bool IsValidValue(object x) {
 			if(x==null)
